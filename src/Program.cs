@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace Setup
@@ -19,9 +20,9 @@ namespace Setup
             {
                 foreach (string s in args)
                 {
-                    // Each argument gets a trailing space and no quoting, so an argument with
-                    // spaces reaches autorun.exe split into several.
-                    strargs += s + " ";
+                    // An argument with spaces or quotes is quoted, and its backslashes before a quote
+                    // or at its end doubled, so it reaches autorun.exe whole.
+                    strargs += (s.IndexOfAny(new[] { ' ', '\t', '"' }) >= 0 ? "\"" + Regex.Replace(s, @"(\\*)(\\$|"")", @"$1$1\$2") + "\"" : s) + " ";
                 }
             }
             // The match is a substring test on the joined line, so any argument merely containing
